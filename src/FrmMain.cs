@@ -305,6 +305,7 @@ namespace RazeiDerazim
         private ToolStripLabel lblLoading;
         private OnFoundHandler FOnFoundDelegate;
         private OnFinishHandler FOnFinishDelegate;
+        private static readonly bool FRunningOnMono = (Type.GetType("Mono.Runtime") != null);
 
         #endregion
 
@@ -316,6 +317,10 @@ namespace RazeiDerazim
             // Required for Windows Form Designer support
             //
             InitializeComponent();
+
+            // Mono's tool strip lays a ToolStripTextBox out with no width; a minimum width keeps
+            // the query box as wide as the designer made it.
+            this.txtQuery.TextBox.MinimumSize = new Size(300, 0);
 
             this.FSearchObj = new SearchObj();
             this.FSearchObj.OnFound += new OnFoundHandler(this.OnFoundSearchObj);
@@ -367,7 +372,10 @@ namespace RazeiDerazim
                     // The colour and alignment must be set before AppendText so the appended
                     // heading takes them.
                     r.SelectionColor = Color.Red;
-                    r.SelectionAlignment = HorizontalAlignment.Right;
+                    // Mono's RichTextBox throws when a colour is later set on the empty line that
+                    // follows a right-aligned one, so there the heading keeps the current alignment.
+                    if (!FRunningOnMono)
+                        r.SelectionAlignment = HorizontalAlignment.Right;
                     r.AppendText(Result.Text + Environment.NewLine);
                 }
                 else if (Result.Type == ResultType.General)

@@ -372,8 +372,9 @@ namespace RazeiDerazim
                     // The colour and alignment must be set before AppendText so the appended
                     // heading takes them.
                     r.SelectionColor = Color.Red;
-                    // Mono's RichTextBox throws when a colour is later set on the empty line that
-                    // follows a right-aligned one, so there the heading keeps the current alignment.
+                    // Mono's RichTextBox throws when a colour is set on an empty right-aligned line,
+                    // as the line after this heading would be, so there the heading keeps the
+                    // current alignment.
                     if (!FRunningOnMono)
                         r.SelectionAlignment = HorizontalAlignment.Right;
                     r.AppendText(Result.Text + Environment.NewLine);

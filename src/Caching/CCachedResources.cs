@@ -21,30 +21,35 @@ namespace RazeiDerazim.Caching
 		private void FTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
 			CCacheItem lTempItem;
-			for (int lIndex = (this.FList.Count - 1); lIndex >= 0; lIndex--)
+			lock (this.FList)
 			{
-				lTempItem = (CCacheItem)this.FList.GetByIndex(lIndex);
-				if (lTempItem.IsExpired)
-					this.FList.Remove(this.FList.GetKey(lIndex));
+				for (int lIndex = (this.FList.Count - 1); lIndex >= 0; lIndex--)
+				{
+					lTempItem = (CCacheItem)this.FList.GetByIndex(lIndex);
+					if (lTempItem.IsExpired)
+						this.FList.Remove(this.FList.GetKey(lIndex));
+				}
 			}
 		}
 
 		public object LoadFile(string aFilename)
 		{
 			CCacheItem lCachedItem;
-			if (!this.FList.ContainsKey(aFilename))
+			lock (this.FList)
 			{
-				object lObject = new object();
-				BinaryFormatter lFormatter = new BinaryFormatter();
-				FileStream lStream = new FileStream(aFilename, FileMode.Open);
-				lObject = lFormatter.Deserialize(lStream);
-				lStream.Close();
-				lCachedItem = new CCacheItem(lObject);
-				this.FList.Add(aFilename, lCachedItem);
+				if (!this.FList.ContainsKey(aFilename))
+				{
+					object lObject = new object();
+					BinaryFormatter lFormatter = new BinaryFormatter();
+					using (FileStream lStream = new FileStream(aFilename, FileMode.Open))
+						lObject = lFormatter.Deserialize(lStream);
+					lCachedItem = new CCacheItem(lObject);
+					this.FList.Add(aFilename, lCachedItem);
+				}
+				else
+					lCachedItem = (CCacheItem)this.FList[aFilename];
+				return lCachedItem.Value;
 			}
-			else
-				lCachedItem = (CCacheItem)this.FList[aFilename];
-			return lCachedItem.Value;
 		}
 	}
 }

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using RazeiDerazim.Caching;
@@ -22,6 +24,22 @@ namespace RazeiDerazim.Tests
 
             Assert.Equal(new List<int> { 1, 2, 3 }, (List<int>)lFirst);
             Assert.Same(lFirst, lSecond);
+        }
+
+        [Fact]
+        public void LoadsOfTheSameFileFromSeveralThreadsShareOneItem()
+        {
+            string lFilename = Path.GetTempFileName();
+            using (FileStream lStream = new FileStream(lFilename, FileMode.Create))
+                new BinaryFormatter().Serialize(lStream, Enumerable.Range(0, 20000).Select(i => i.ToString()).ToList());
+
+            CCachedResources lCache = new CCachedResources();
+            Task<object>[] lLoads = Enumerable.Range(0, 8)
+                .Select(i => Task.Run(() => lCache.LoadFile(lFilename))).ToArray();
+            Task.WaitAll(lLoads);
+            File.Delete(lFilename);
+
+            Assert.All(lLoads, aLoad => Assert.Same(lLoads[0].Result, aLoad.Result));
         }
     }
 }

@@ -328,7 +328,7 @@ namespace RazeiDerazim
             this.FSearchObj.OnStarting += new OnStartingHandler(this.OnStartingSearchObj);
 
             // change to Hebrew by default 
-            var hebrewCulture = new CultureInfo((Int32)CultureInfo.GetCultureInfo("he-IL").LCID);
+            var hebrewCulture = new CultureInfo(CultureInfo.GetCultureInfo("he-IL").LCID);
             Application.CurrentInputLanguage = InputLanguage.FromCulture(hebrewCulture);
 
             // FSearchType is set only by rBtn_CheckedChanged. The designer checks the word button
@@ -416,7 +416,7 @@ namespace RazeiDerazim
                 }
                 else if (Result.Type == ResultType.NewLine)
                 {                    
-                    r.AppendText(Environment.NewLine.ToString());
+                    r.AppendText(Environment.NewLine);
                 }
             }
             else if (Control is ListBox)

@@ -39,7 +39,7 @@ namespace RazeiDerazim.Caching
 			{
 				if (!this.FList.ContainsKey(aFilename))
 				{
-					object lObject = new object();
+					object lObject;
 					BinaryFormatter lFormatter = new BinaryFormatter();
 					using (FileStream lStream = new FileStream(aFilename, FileMode.Open))
 						lObject = lFormatter.Deserialize(lStream);

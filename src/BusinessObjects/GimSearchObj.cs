@@ -45,7 +45,7 @@ namespace RazeiDerazim.BusinessObjects
         /// </summary>
         protected override void BeginLoad(object aStateInfo)
         {
-            ManualResetEvent FLoadFinishEvent = (ManualResetEvent)aStateInfo;
+            ManualResetEvent lLoadFinishEvent = (ManualResetEvent)aStateInfo;
 
             switch (FSearchType)
             {
@@ -103,7 +103,7 @@ namespace RazeiDerazim.BusinessObjects
                     break;
             }
             // Must run on every path, or the thread waiting on this event would block forever.
-            FLoadFinishEvent.Set();
+            lLoadFinishEvent.Set();
         }
 
         protected override void BeginSearch(object aStateInfo)

@@ -9,7 +9,7 @@ namespace RazeiDerazim.BusinessObjects
 {
     /// <summary>
     /// Looks up verses whose precomputed letter value matches the query, for the complete-word and
-    /// complete-verse variants only; other search types load nothing and return no hits.
+    /// complete-verse variants only; other search types return no hits.
     /// </summary>
     internal class GimSearchObj : BaseSearchObj
     {
